@@ -28,7 +28,7 @@ public class Controlador_Juego : MonoBehaviour {
 	int brazo_seleccionado, torso_seleccionado , pierna_seleccionado; 
 	int tiempo;
 
-    int nivel;
+    static int nivel;
 
 	// Pesos de los gordos
 	// en este caso son 3 gordos
@@ -49,8 +49,7 @@ public class Controlador_Juego : MonoBehaviour {
 	// Use this for initialization
 	void Start ()
 	{
-        tiempo = maxTime;
-        nivel = 0;
+        tiempo = maxTime - 10 * nivel;
         txtTimer.text = "Tiempo: " + tiempo + " seg";
 		cargarRecursos();
 		seleccionarGordo();
