@@ -178,23 +178,23 @@ public class Controlador_Juego : MonoBehaviour {
 		Debug.Log ("resistencia" + ResistenciaTotal);
 		Debug.Log ("peso" + pesos [gordo_seleccionado]);
 		Debug.Log ("brazo selecciodo" + brazo_seleccionado);
-		bool boolean = true;
+		bool exito = true;
 		if( (pesos[gordo_seleccionado]+3) < ResistenciaTotal)
 		{
-			boolean = false;
+			exito = false;
 			//se rompe
 			creadorEsclavos.GetComponent<BoxCollider>().enabled = false;
 
 		} 
 		else if(pesos[gordo_seleccionado] > (ResistenciaTotal+3))
 		{
-			boolean = false;
+			exito = false;
 			//se dobla
 			creadorEsclavos.GetComponent<BoxCollider>().enabled = false;
 		}
 
 
-		return boolean;
+		return exito;
 	}
 
 	public IEnumerator timer(){
